@@ -42,7 +42,7 @@ public class PauseMenu : MonoBehaviour
     //Load MenuScene for the Menu Screen of the Game
     public void MainMenu()
     {
-        SceneManager.LoadScene("Menu");
+        SceneManager.LoadScene("main_menu");
     }
     //Exit the Game
     public void ExitGame()

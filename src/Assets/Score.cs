@@ -30,6 +30,8 @@ public class Score : MonoBehaviour
             if (time >= 5)
             {
                 time = 0;
+                doubleScore = false;
+                box.GetComponent<MultiplyScore>().endIsMultiply();
             }
         }
 
