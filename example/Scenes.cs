@@ -58,6 +58,17 @@ public static class Scenes
 
     static void Level()
     {
+        //the countdown canvas first, so that Timer's stop of time comes after its unpausing in each frame
+        GameObject countdown = Obj("Countdown", Vector3.zero);
+        Countdown cd = countdown.AddComponent<Countdown>();
+        cd.countdown = countdown.AddComponent<Canvas>();
+        cd.count = Obj("CountText", Vector3.zero, countdown.transform).AddComponent<Text>();
+
+        //the wearable's reading comes first in each frame, for the airplane and its debug texts to act on
+        GameObject imu = Obj("IMU", Vector3.zero);
+        imu.AddComponent<IMUListener>();
+        imu.AddComponent<RotationInterface>();
+
         //the airplane model faces backwards: PlaneController pushes it along -forward, so it flies to +z
         GameObject plane = Obj("AIRPLANE", new Vector3(0, 50, 0));
         plane.tag = "Player";
@@ -92,9 +103,6 @@ public static class Scenes
         Box(Obj("QButton", new Vector3(10, 0, 10), rig.transform), 1, 1, 1, false);
         Obj("Pointer", new Vector3(10, 0, 10), rig.transform).AddComponent<MeshRenderer>();
 
-        GameObject imu = Obj("IMU", Vector3.zero);
-        imu.AddComponent<IMUListener>();
-        imu.AddComponent<RotationInterface>();
         foreach (string name in new[] { "DebugTX", "DebugTX_A", "DebugTX_B", "Score", "RestartTag" }) Label(name, Vector3.zero);
         Label("StopWatch", Vector3.zero).gameObject.AddComponent<StopWatch>();
         GameObject bar = Obj("StatusBar", Vector3.zero);
@@ -133,10 +141,6 @@ public static class Scenes
         restart.AddComponent<RestartLevel>();
 
         //the canvases, their buttons wired as the scene wires them
-        GameObject countdown = Obj("Countdown", Vector3.zero);
-        Countdown cd = countdown.AddComponent<Countdown>();
-        cd.countdown = countdown.AddComponent<Canvas>();
-        cd.count = Obj("CountText", Vector3.zero, countdown.transform).AddComponent<Text>();
         GameObject pauseMenu = Obj("PauseMenu", Vector3.zero);
         PauseMenu pm = pauseMenu.AddComponent<PauseMenu>();
         pm.Pause = pauseMenu.AddComponent<Canvas>();

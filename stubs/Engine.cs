@@ -9,7 +9,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale = 1;
-        public static float deltaTime => timeScale / 60f;
+        public static float deltaTime { get; internal set; }
         public static float time { get; internal set; }
     }
 

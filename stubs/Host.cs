@@ -70,6 +70,7 @@ namespace UnityStandIn
 
         public static void Frame()
         {
+            Time.deltaTime = Time.timeScale / 60;
             Time.time += Time.deltaTime;
 
             List<MonoBehaviour> fresh;
