@@ -24,6 +24,7 @@ public class Player
         Player player = new Player(Console.Out);
         string line;
         while (!Host.quit && (line = Console.ReadLine()) != null) player.Do(line);
+        if (Host.quit) Console.WriteLine("quit");
         return 0;
     }
 
@@ -86,7 +87,6 @@ public class Player
             Show(gone, gone.name + " hidden", "");
         GameObject plane = GameObject.Find("AIRPLANE");
         if (plane) Show(plane, "AIRPLANE at " + plane.transform.position, "");
-        if (Host.quit) output.WriteLine("quit");
     }
 
     void Show(object thing, string now, string unshown)
