@@ -14,6 +14,7 @@ public class Player
 {
     readonly TextWriter output;
     readonly Dictionary<object, string> seen = new Dictionary<object, string>();
+    readonly Dictionary<AudioSource, int> heard = new Dictionary<AudioSource, int>();
     string scene;
 
     public Player(TextWriter output) { this.output = output; }
@@ -68,6 +69,7 @@ public class Player
         {
             scene = Host.scene;
             seen.Clear();
+            heard.Clear();
             output.WriteLine("scene " + scene);
         }
         foreach (GameObject g in Host.Live())
@@ -77,11 +79,11 @@ public class Player
             foreach (Renderer r in g.GetComponents<Renderer>()) Show(r, g.name + (r.enabled ? " shown" : " hidden"), g.name + " shown");
             foreach (Canvas c in g.GetComponents<Canvas>()) Show(c, g.name + (c.enabled ? " shown" : " hidden"), g.name + " shown");
             foreach (AudioSource a in g.GetComponents<AudioSource>())
-                for (int n = seen.TryGetValue(a, out string heard) ? int.Parse(heard) : 0; n < a.played.Count; n++)
-                {
-                    output.WriteLine("sound " + a.played[n].name);
-                    seen[a] = (n + 1).ToString();
-                }
+            {
+                heard.TryGetValue(a, out int before);
+                foreach (AudioClip clip in a.played.Skip(before)) output.WriteLine("sound " + clip.name);
+                heard[a] = a.played.Count;
+            }
         }
         foreach (Component gone in seen.Keys.OfType<Component>().Where(c => !c.gameObject && seen[c].EndsWith(" shown")).ToList())
             Show(gone, gone.name + " hidden", "");

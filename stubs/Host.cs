@@ -123,8 +123,8 @@ namespace UnityStandIn
                     now.Add((a, b));
                     if (touching.Contains((a, b)) || !(a.isTrigger || b.isTrigger)) continue;
                     (Collider first, Collider second) = b.isTrigger ? (b, a) : (a, b);
-                    foreach (MonoBehaviour m in first.gameObject.GetComponents<MonoBehaviour>().ToList()) Send(m, "OnTriggerEnter", second);
-                    foreach (MonoBehaviour m in second.gameObject.GetComponents<MonoBehaviour>().ToList()) Send(m, "OnTriggerEnter", first);
+                    foreach (MonoBehaviour m in first.gameObject.GetComponents<MonoBehaviour>()) Send(m, "OnTriggerEnter", second);
+                    foreach (MonoBehaviour m in second.gameObject.GetComponents<MonoBehaviour>()) Send(m, "OnTriggerEnter", first);
                 }
             touching = now;
         }
