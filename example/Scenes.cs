@@ -168,7 +168,7 @@ public static class Scenes
             block.tag = "canyon";
             Box(block, 120, 60, 120, true);
         }
-        GenerateCaynon canyon = Obj("GenerateCanyon", Vector3.zero).AddComponent<GenerateCaynon>();
+        GenerateCanyon canyon = Obj("GenerateCanyon", Vector3.zero).AddComponent<GenerateCanyon>();
         canyon.root_rings_ref = new List<GameObject>();
         canyon.start_ring_prefab = Host.Prefab(Obj("StartRing", new Vector3(0, 20, 0)));
 

@@ -124,6 +124,16 @@ public class LevelTests
             last = at;
         }
         Assert.Equal(new[] { 1000f, 2000, 3000, 4000, 5000 }, GameObject.FindGameObjectsWithTag("Point").Select(r => r.transform.position.z));
+
+        //a spawner further on spaces its rings the same
+        GameObject further = new GameObject("FurtherSpawner");
+        further.transform.position = new Vector3(0, 50, 500);
+        RingSpawner spawner = further.AddComponent<RingSpawner>();
+        spawner.prefab = GameObject.Find("RingSpawner").GetComponent<RingSpawner>().prefab;
+        spawner.amountOfRings = 2;
+        spawner.ringRingDistance = 1000;
+        Do("frames 1");
+        Assert.Equal(new[] { 1500f, 2500 }, GameObject.FindGameObjectsWithTag("Point").Skip(5).Select(r => r.transform.position.z));
     }
 
     [Fact]
@@ -281,6 +291,7 @@ public class LevelTests
         Do("frames 4740");
         GameObject[] blocks = Blocks();
         Assert.InRange(blocks.Length, 41, 42);
+        Assert.Equal(blocks.Length, blocks.Select(b => b.transform.position).Distinct().Count());
         Do("frames 600");
         Assert.Equal(blocks.Length, Blocks().Length);
 
@@ -297,7 +308,7 @@ public class LevelTests
     public void CanyonPairsFollowASinePathWithStartRings()
     {
         Level();
-        GenerateCaynon canyon = GameObject.Find("GenerateCanyon").GetComponent<GenerateCaynon>();
+        GenerateCanyon canyon = GameObject.Find("GenerateCanyon").GetComponent<GenerateCanyon>();
         GameObject[] blocks = GameObject.FindGameObjectsWithTag("canyon").Skip(2).ToArray();
         Assert.Equal(60, blocks.Length);
         Assert.Equal(30, canyon.root_rings_ref.Count);

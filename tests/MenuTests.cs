@@ -87,7 +87,11 @@ public class MenuTests
         Assert.Same(mmi.selectedMaterial, Looks("Difficulty_Hard"));
         Assert.Same(mmi.easyMaterial, Looks("Difficulty_Easy"));
         Assert.Same(mmi.medMaterial, Looks("Difficulty_Medium"));
-        Assert.Equal(0.75f, GameObject.Find("IMP_Persistant").GetComponent<AppData>().difficulty);
+        Assert.Equal(1.25f, GameObject.Find("IMP_Persistant").GetComponent<AppData>().difficulty);
+
+        Do("release Fire1", "head 0 0 0", "press Fire1", "frames 1");
+        Assert.Same(mmi.selectedMaterial, Looks("Difficulty_Medium"));
+        Assert.Equal(1f, GameObject.Find("IMP_Persistant").GetComponent<AppData>().difficulty);
     }
 
     [Fact]

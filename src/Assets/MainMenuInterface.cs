@@ -217,7 +217,7 @@ public class MainMenuInterface : MonoBehaviour
 
             if (hit.collider.gameObject.name == "Difficulty_Medium" && inSettings)
             {
-                GameObject.Find("IMP_Persistant").GetComponent<AppData>().difficulty = 0.75f;
+                GameObject.Find("IMP_Persistant").GetComponent<AppData>().difficulty = 1f;
 
                 difficulty = 1;
 
@@ -228,7 +228,7 @@ public class MainMenuInterface : MonoBehaviour
 
             if (hit.collider.gameObject.name == "Difficulty_Hard" && inSettings)
             {
-                GameObject.Find("IMP_Persistant").GetComponent<AppData>().difficulty = 0.75f;
+                GameObject.Find("IMP_Persistant").GetComponent<AppData>().difficulty = 1.25f;
 
                 difficulty = 2;
 

@@ -34,7 +34,7 @@ public class RingSpawner : MonoBehaviour
             //notice how each ring will have different point values
             ring.GetComponent<RingData>().setRingScore(ring_val);
             last_pos = ring.transform.position;
-            last_z = new_pos.z;
+            last_z = new_pos.z - last_ring.transform.position.z;
         }
     }
 

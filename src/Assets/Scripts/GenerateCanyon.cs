@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 
-public class GenerateCaynon : MonoBehaviour
+public class GenerateCanyon : MonoBehaviour
 {
 
     public GameObject[] caynon;    //all canyon objects found in the scene

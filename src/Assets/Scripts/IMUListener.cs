@@ -29,6 +29,13 @@ public class IMUListener : MonoBehaviour {
 
         string jsonData = imuReader.CallStatic<string>("getCurrentData");
         txt.text = jsonData;
+
+        //missing data check, as in ConnectToIMU: wait for good data
+        if (jsonData[jsonData.Length - 1] != 't')
+        {
+            return;
+        }
+
         string sampleTimeStr = imuReader.CallStatic<string>("getSampleTime");
 
         float sampleTime = Time.deltaTime + float.Parse(sampleTimeStr);

@@ -51,6 +51,7 @@ public class CanyonGenerator : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         Instantiate(canyon_straightA, new Vector3(0 + 2, 0, 0 + 120), Quaternion.identity);
+        z = z + 120;
 	}
 	
 	// Update is called once per frame
