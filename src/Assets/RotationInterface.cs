@@ -41,7 +41,7 @@ public class RotationInterface : MonoBehaviour
             ref_vect = transform.forward.normalized;
         }
 
-        if(Mathf.Abs(IMUListener.getRawY()) > 0.85)
+        if(Mathf.Abs(IMUListener.getAngularSpeed()) > 0.85)
         {
             current_state = PEDAL;
         }

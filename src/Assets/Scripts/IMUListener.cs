@@ -8,7 +8,7 @@ public class IMUListener : MonoBehaviour {
     private AndroidJavaClass imuReader;
     List<Vector3> rotDataHist;
     TextMesh txt;
-    private static float rawY;
+    private static float angularSpeed;
 
     private static Quaternion current_rotation;
 
@@ -16,7 +16,7 @@ public class IMUListener : MonoBehaviour {
     void Start()
     {
         current_rotation = Quaternion.identity;
-        rawY = 0f;
+        angularSpeed = 0f;
         rotDataHist = new List<Vector3>();
         txt = GameObject.Find("DebugTX").GetComponent<TextMesh>();
         imuReader = GameObject.Find("IMP_Persistant").GetComponent<AppData>().imuReader;
@@ -27,11 +27,11 @@ public class IMUListener : MonoBehaviour {
 
         txt.text = "Update Reached";
 
-        string jsonData = imuReader.CallStatic<string>("getCurrentData");
-        txt.text = jsonData;
+        string currentData = imuReader.CallStatic<string>("getCurrentData");
+        txt.text = currentData;
 
         //missing data check, as in ConnectToIMU: wait for good data
-        if (jsonData[jsonData.Length - 1] != 't')
+        if (currentData[currentData.Length - 1] != 't')
         {
             return;
         }
@@ -40,12 +40,12 @@ public class IMUListener : MonoBehaviour {
 
         float sampleTime = Time.deltaTime + float.Parse(sampleTimeStr);
 
-        jsonData = jsonData.Remove(jsonData.Length - 1);
-        int[] dValues = Array.ConvertAll(jsonData.Split(','), int.Parse);
+        currentData = currentData.Remove(currentData.Length - 1);
+        int[] dValues = Array.ConvertAll(currentData.Split(','), int.Parse);
 
 
         float scale = 0.0001f;
-        txt.text = jsonData;
+        txt.text = currentData;
 
         rotDataHist.Add(new Vector3(dValues[0] * scale, dValues[1] * scale, dValues[2] * scale));
 
@@ -56,7 +56,7 @@ public class IMUListener : MonoBehaviour {
 
             rotDataHist.RemoveAt(0);
             
-            rawY = sRotation.magnitude;
+            angularSpeed = sRotation.magnitude;
             txt.text = sRotation.magnitude + " ";
             current_rotation *= determineRotation(sRotation, sampleTime);
         }
@@ -69,9 +69,9 @@ public class IMUListener : MonoBehaviour {
         return current_rotation;
     }
 
-    public static float getRawY()
+    public static float getAngularSpeed()
     {
-        return rawY;
+        return angularSpeed;
     }
 
     //weighted average of the 3 data points in the list
