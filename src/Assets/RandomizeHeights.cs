@@ -42,7 +42,7 @@ public class RandomizeHeights : MonoBehaviour {
         {
             for(int zAxis = 0; zAxis < terrain.terrainData.heightmapHeight; zAxis++)
             {
-                heights[xAxis, zAxis] = heightOffset + Mathf.PerlinNoise((float)xAxis / (float)terrain.terrainData.heightmapWidth * tileSize, (float)zAxis / (float)terrain.terrainData.heightmapHeight * tileSize)
+                heights[xAxis, zAxis] = heightOffset + Mathf.PerlinNoise((float)xAxis / terrain.terrainData.heightmapWidth * tileSize, (float)zAxis / terrain.terrainData.heightmapHeight * tileSize)
                     * scaleFactor * Random.Range(0.75f, 1.0f);
             }
         }

@@ -23,7 +23,7 @@ public class GenerateCanyon : MonoBehaviour
         for (int i = 0; i < 30; i++)
         {
            
-            float temp_z = (float)i*1000;
+            float temp_z = i*1000;
           
             index = Random.Range(0, caynon.Length); //randomly choose an object
             a = Random.Range(500.0F, 750.0F);  //randomize values from 500 to 750 so that, objects dont colide
@@ -34,7 +34,7 @@ public class GenerateCanyon : MonoBehaviour
             Instantiate(caynon[index], position, caynon[index].transform.rotation);
 
             Vector3 ring_pos = new Vector3(position.x - 1000f, start_ring_prefab.transform.position.y, position.z);
-            root_rings_ref.Add((GameObject) Instantiate(start_ring_prefab, ring_pos, Quaternion.identity));
+            root_rings_ref.Add(Instantiate(start_ring_prefab, ring_pos, Quaternion.identity));
 
             index = Random.Range(0, caynon.Length); //randomly choose an object
             a = Random.Range(450.0F, 750.0F);  //randomize values from 450 to 750 so that, objects dont colide
