@@ -88,9 +88,7 @@ public class PlaneController : MonoBehaviour
 
         if (!is_started)
         {
-            int ped = RotationInterface.getCurrentState();
-
-            if(ped == RotationInterface.PEDAL)
+            if(RotationInterface.getCurrentState() == RotationInterface.PEDAL)
             {
                 ped_count++;
                 pedal_history.Add(true);
@@ -132,8 +130,7 @@ public class PlaneController : MonoBehaviour
                 rb_ref.AddForce(thrust_force);
 
                 Debug.Log(rb_ref.velocity.y);
-                Vector3 levelled = Vector3.Lerp(rb_ref.velocity, new Vector3(rb_ref.velocity.x, 0, rb_ref.velocity.z), 5 * Time.deltaTime);
-                rb_ref.velocity = levelled;
+                rb_ref.velocity = Vector3.Lerp(rb_ref.velocity, new Vector3(rb_ref.velocity.x, 0, rb_ref.velocity.z), 5 * Time.deltaTime);
             }
             //We are not moving forward, bring it to an idle state
             else if (Vector3.Dot(-1*transform.forward.normalized, rb_ref.velocity.normalized) > 0)
@@ -149,8 +146,7 @@ public class PlaneController : MonoBehaviour
             }
             else
             {
-                Vector3 level = Vector3.Lerp(rb_ref.velocity, new Vector3(0, rb_ref.velocity.y, 0), 0.125f * Time.deltaTime);
-                rb_ref.velocity = level;
+                rb_ref.velocity = Vector3.Lerp(rb_ref.velocity, new Vector3(0, rb_ref.velocity.y, 0), 0.125f * Time.deltaTime);
             }
 
             float force_val = Mathf.Clamp(Vector3.Dot(transform.forward.normalized, rb_ref.velocity.normalized), 0, 1) *

@@ -55,33 +55,23 @@ public class Score : MonoBehaviour
 
     public void Crashed(int n)
     {
-        int score_val = 0;
-
-        score_val = int.Parse(score.text);
+        int score_val = int.Parse(score.text);
         score_val -= (n * 100);
 
-        string score_val_txt = string.Format("{0:000000}", score_val);
-
-        score.text = score_val_txt;
+        score.text = string.Format("{0:000000}", score_val);
     }
 
     public void RingHit(float n)
     {
-        int score_val = 0;
-        float score_val2 = 0;
-
-        score_val2 = float.Parse(score.text);
+        float score_val = float.Parse(score.text);
         if (doubleScore) {
-            score_val2 += (n * 2 * 1000);
+            score_val += (n * 2 * 1000);
         }
         else {
-            score_val2 += (n * 1000);
+            score_val += (n * 1000);
         }
-        score_val = (int)score_val2;
 
-        string score_val_txt = string.Format("{0:000000}", score_val);
-
-        score.text = score_val_txt;
+        score.text = string.Format("{0:000000}", (int)score_val);
     }
 
 

@@ -26,8 +26,7 @@ public class Countdown : MonoBehaviour {
         count = count.GetComponent<Text>();
         countdown.enabled = true;
         num = 3;
-        string convertedCount = num.ToString();
-        count.text = convertedCount;
+        count.text = num.ToString();
         nextNumber = 0;
 
         period = 1.3f;
@@ -45,8 +44,7 @@ public class Countdown : MonoBehaviour {
         {
             if (Time.time > nextNumber)
             {
-                string convertedCount = num.ToString();
-                count.text = convertedCount;
+                count.text = num.ToString();
                 num--;
                 StartCoroutine(Wait());
                 nextNumber += period;
