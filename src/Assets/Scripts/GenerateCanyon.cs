@@ -10,7 +10,7 @@ public class GenerateCanyon : MonoBehaviour
     public List<GameObject> root_rings_ref;
     private int index;  //index of the chosen canyon object
     Vector3 position;   //position of the next block
-    float a;            //sin function value, temp variable
+    float amplitude;    //amplitude of the sin wave, temp variable
 
     // Use this for initialization
 
@@ -26,10 +26,10 @@ public class GenerateCanyon : MonoBehaviour
             float temp_z = i*1000;
           
             index = Random.Range(0, caynon.Length); //randomly choose an object
-            a = Random.Range(500.0F, 750.0F);  //randomize values from 500 to 750 so that, objects dont colide
+            amplitude = Random.Range(500.0F, 750.0F);  //randomize values from 500 to 750 so that, objects dont colide
             position.y = -30;                   //set y position = -30
             position.z = temp_z;                  //set z to temp_z
-            position.x = a * Mathf.Sin(position.z);  //concept of sin wave
+            position.x = amplitude * Mathf.Sin(position.z);  //concept of sin wave
             position.z = i * 700;                       //set z  for consecutive blocks
             Instantiate(caynon[index], position, caynon[index].transform.rotation);
 
@@ -37,9 +37,9 @@ public class GenerateCanyon : MonoBehaviour
             root_rings_ref.Add(Instantiate(start_ring_prefab, ring_pos, Quaternion.identity));
 
             index = Random.Range(0, caynon.Length); //randomly choose an object
-            a = Random.Range(450.0F, 750.0F);  //randomize values from 450 to 750 so that, objects dont colide
+            amplitude = Random.Range(450.0F, 750.0F);  //randomize values from 450 to 750 so that, objects dont colide
             position.z = temp_z;                  //set z to temp_z
-            position.x = a * Mathf.Sin(position.z) - 2000;  //concept of sin wave - 2000
+            position.x = amplitude * Mathf.Sin(position.z) - 2000;  //concept of sin wave - 2000
             position.z = i * 700;                       //set z  for consecutive blocks
             Instantiate(caynon[index], position, caynon[index].transform.rotation);
         }

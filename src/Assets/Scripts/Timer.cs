@@ -91,9 +91,9 @@ public class Timer : MonoBehaviour
 
     }
 
-    public char Finish(float timeleft, int scor) {
+    public char Finish(float timeleft, int score) {
 
-        float grade = timeleft + scor;
+        float grade = timeleft + score;
 		char ret = 'D';
 
 		if (grade > 100) 

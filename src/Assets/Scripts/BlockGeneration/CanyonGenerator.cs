@@ -65,14 +65,14 @@ public class CanyonGenerator : MonoBehaviour {
             {
                 nextBlock += period;
                 int activeIndex = Random.Range(0, 6);
-                Transform temp = canyons[activeIndex];
-                Instantiate(temp, new Vector3(x, 0, z), Quaternion.identity);
-                if (temp == canyon_turn_left)
+                Transform canyon = canyons[activeIndex];
+                Instantiate(canyon, new Vector3(x, 0, z), Quaternion.identity);
+                if (canyon == canyon_turn_left)
                 {
                     x = x - 120;
                     dir = 2;
                 }
-                else if (temp == canyon_turn_right)
+                else if (canyon == canyon_turn_right)
                 {
                     x = x + 120;
                     dir = 1;
@@ -87,9 +87,9 @@ public class CanyonGenerator : MonoBehaviour {
             {
                 nextBlock += period;
                 int activeIndex = Random.Range(0, 5);
-                Transform temp = canyons_right[activeIndex];
-                Instantiate(temp, new Vector3(x, 0, z), transform.rotation);
-                if (temp == canyon_turn_forward_right)
+                Transform canyon = canyons_right[activeIndex];
+                Instantiate(canyon, new Vector3(x, 0, z), transform.rotation);
+                if (canyon == canyon_turn_forward_right)
                 {
                     z = z + 120;
                     dir = 0;
@@ -107,9 +107,9 @@ public class CanyonGenerator : MonoBehaviour {
             {
                 nextBlock += period;
                 int activeIndex = Random.Range(0, 5);
-                Transform temp = canyons_left[activeIndex];
-                Instantiate(temp, new Vector3(x, 0, z), transform.rotation);
-                if (temp == canyon_turn_forward_left)
+                Transform canyon = canyons_left[activeIndex];
+                Instantiate(canyon, new Vector3(x, 0, z), transform.rotation);
+                if (canyon == canyon_turn_forward_left)
                 {
                     z = z + 120;
                     dir = 0;
