@@ -22,8 +22,8 @@ public class CanyonGenerator : MonoBehaviour {
     public int dir = 0;
     public int blocks = 0;
 
-    public float x = 0+2;
-    public float z = 0+120;
+    public float x = 2;
+    public float z = 120;
 
     public float period = 2;
 
@@ -50,7 +50,7 @@ public class CanyonGenerator : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        Instantiate(canyon_straightA, new Vector3(0 + 2, 0, 0 + 120), Quaternion.identity);
+        Instantiate(canyon_straightA, new Vector3(2, 0, 120), Quaternion.identity);
         z = z + 120;
 	}
 	
