@@ -4,8 +4,8 @@ using UnityEngine.VR;
 
 public class RotationInterface : MonoBehaviour
 {
-    public static int IDLE = 0;     //inactive device state
-    public static int PEDAL = 1;    //pedal down
+    public const int IDLE = 0;      //inactive device state
+    public const int PEDAL = 1;     //pedal down
 
     private static int current_state;
 
@@ -52,11 +52,11 @@ public class RotationInterface : MonoBehaviour
 
         switch(current_state)
         {
-            case 0:
+            case IDLE:
                 txt.text = "Idle";
                 break;
 
-            case 1:
+            case PEDAL:
                 txt.text = "Pedalling";
                 break;
 
